@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Runtime.Serialization;
+using Microsoft.FSharp.Core;
+
+[CompilationMapping(SourceConstructFlags.Module)]
+public static partial class Rationals
+{
+	/// <summary>
+	/// Euclid's algorithm; gcdRec(12, 18) returns 6, and gcdRec(a, 0) returns a, so a zero
+	/// denominator passes the input through.
+	/// </summary>
+	public static long gcdRec(long a, long b)
+	{
+		while (b != 0L)
+		{
+			long previous = b;
+			b = a % b;
+			a = previous;
+		}
+		return a;
+	}
+
+	public static Tuple<long, long> fromFloatRec(double numerator, long denominator)
+	{
+		// Shifts one decimal place per pass until no fraction remains, so 0.25 with denominator 1
+		// becomes (25, 100).
+		while (numerator % 1.0 != 0.0)
+		{
+			double scaled = numerator * 10.0;
+			denominator *= 10L;
+			numerator = scaled;
+		}
+		// The result is not reduced here; (25, 100) stays as is.
+		return new Tuple<long, long>((long)numerator, denominator);
+	}
+
+	public static FSharpOption<Tuple<long, long>> fromString(string s)
+	{
+		// A slash selects the exact numerator and denominator path, so "3/4" never goes through
+		// floating point.
+		bool flag = s.Contains("/");
+		FSharpOption<Tuple<long, long>> result;
+		if (flag)
+		{
+			// Only the first two pieces are read; text after a second slash is ignored.
+			string[] array = s.Split('/', StringSplitOptions.None);
+			result = Rationals.fromInts(LanguagePrimitives.ParseInt64(array[0]), LanguagePrimitives.ParseInt64(array[1]));
+		}
+		else
+		{
+			// Underscores are removed as digit separators, and the invariant culture keeps '.' as
+			// the decimal point whatever the machine locale.
+			result = FSharpOption<Tuple<long, long>>.Some(Rationals.fromFloat(double.Parse(s.Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture)));
+		}
+		return result;
+	}
+
+	[Serializable]
+	[CompilationMapping(SourceConstructFlags.Exception)]
+	public class BasicArithmeticFailure : Exception, IStructuralEquatable
+	{
+		public BasicArithmeticFailure()
+		{
+		}
+
+		protected BasicArithmeticFailure(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+
+		/// <summary>
+		/// Every instance hashes to 0, matching Equals, which treats any two of these exceptions as
+		/// equal.
+		/// </summary>
+		public int GetHashCode(IEqualityComparer comp)
+		{
+			return 0;
+		}
+
+		public override int GetHashCode()
+		{
+			return this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+		}
+
+		public bool Equals(object obj, IEqualityComparer comp)
+		{
+			BasicArithmeticFailure basicArithmeticFailure = this;
+			bool flag2;
+			if (basicArithmeticFailure != null)
+			{
+				Exception exception2;
+				Exception exception = exception2 = (obj as Exception);
+				if (exception2 != null)
+				{
+					flag2 = (exception is BasicArithmeticFailure);
+				}
+				else
+				{
+					flag2 = false;
+				}
+			}
+			else
+			{
+				flag2 = (obj == null);
+			}
+			return flag2;
+		}
+
+		public bool Equals(Exception obj)
+		{
+			BasicArithmeticFailure basicArithmeticFailure = this;
+			bool flag2;
+			if (basicArithmeticFailure != null)
+			{
+				if (obj != null)
+				{
+					flag2 = (obj is BasicArithmeticFailure);
+				}
+				else
+				{
+					flag2 = false;
+				}
+			}
+			else
+			{
+				flag2 = (obj == null);
+			}
+			return flag2;
+		}
+
+		public override bool Equals(object obj)
+		{
+			BasicArithmeticFailure basicArithmeticFailure = this;
+			Exception exception2;
+			Exception exception = exception2 = (obj as Exception);
+			bool result;
+			if (exception2 != null)
+			{
+				result = basicArithmeticFailure.Equals(exception);
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+	}
+}
