@@ -22,6 +22,29 @@ public static partial class Rationals
 		return a;
 	}
 
+	/// <summary>
+	/// The fraction n/d reduced by gcdRec, or None when d is 0.
+	/// </summary>
+	public static FSharpOption<Tuple<long, long>> fromInts(long n, long d)
+	{
+		if (d == 0L)
+		{
+			return null;
+		}
+		long gcd = Rationals.gcdRec(n, d);
+		return FSharpOption<Tuple<long, long>>.Some(new Tuple<long, long>(n / gcd, d / gcd));
+	}
+
+	/// <summary>
+	/// The decimal value f as a fraction reduced by gcdRec; 0.25 gives (1, 4).
+	/// </summary>
+	public static Tuple<long, long> fromFloat(double f)
+	{
+		Tuple<long, long> fraction = Rationals.fromFloatRec(f, 1L);
+		// The denominator is a power of ten, never 0.
+		return Rationals.fromInts(fraction.Item1, fraction.Item2).Value;
+	}
+
 	public static Tuple<long, long> fromFloatRec(double numerator, long denominator)
 	{
 		// Shifts one decimal place per pass until no fraction remains, so 0.25 with denominator 1

@@ -115,6 +115,38 @@ public static partial class Reactions
     }
 
     /// <summary>
+    /// Adds the names of every reactant and product to species. The rate is not used.
+    /// </summary>
+    public static FSharpSet<string> speciesFromReaction<a>(FSharpSet<string> species, FSharpList<Tuple<string, long>> reactants, FSharpList<Tuple<string, long>> products, a rate)
+    {
+        return species + SetModule.OfList<string>(getNames.Invoke(reactants)) + SetModule.OfList<string>(getNames.Invoke(products));
+    }
+
+    /// <summary>
+    /// Orders two reactions by their reactant counts, then their product counts, then their rate:
+    /// the fields besides the id that Equals and GetHashCode cover.
+    /// </summary>
+    public static int compareReactionBodyWith(IComparer comp, Reaction x, Reaction y, Unit _)
+    {
+        int num = x.reactantCounts.CompareTo(y.reactantCounts, comp);
+        if(num != 0)
+        {
+            return num;
+        }
+        num = x.productCounts.CompareTo(y.productCounts, comp);
+        if(num != 0)
+        {
+            return num;
+        }
+        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Tuple<long, long>>(comp, x.rateConstant, y.rateConstant);
+    }
+
+    public static int compareReactionBody(Reaction x, Reaction y, Unit _)
+    {
+        return compareReactionBodyWith(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, x, y, _);
+    }
+
+    /// <summary>
     /// Name matching is ordinal and case-sensitive. If no name matches, the list search throws
     /// instead of returning a sentinel index.
     /// </summary>
@@ -601,6 +633,10 @@ public static partial class Reactions
         {
             this.productsList = productsList;
         }
+        public override long Invoke(string species)
+        {
+            return Reactions.speciesCount<string>(productsList, species);
+        }
     }
 
     [Serializable]
@@ -631,6 +667,10 @@ public static partial class Reactions
         internal InitialCountLookup(FSharpList<Tuple<a, long>> initialCounts)
         {
             this.initialCounts = initialCounts;
+        }
+        public override long Invoke(a species)
+        {
+            return Reactions.sumByName<a>(species, initialCounts);
         }
     }
 

@@ -74,5 +74,10 @@ public static partial class Helper
 		{
 			this.x = x;
 		}
+
+		public override FSharpSet<Tuple<b, a>> Invoke(FSharpSet<Tuple<b, a>> res, b y)
+		{
+			return SetModule.Fold<a, FSharpSet<Tuple<b, a>>>(new Helper.PairAccumulator<a, b>(y), res, x);
+		}
 	}
 }
