@@ -1,0 +1,164 @@
+// Stand-in for FsLexYacc.Runtime (FSharp.Text.Parsing), which the NuGet registry here does not
+// serve: only the members this project calls, written from their callers.
+using System;
+using System.Collections.Generic;
+using FSharp.Text.Lexing;
+using Microsoft.FSharp.Core;
+
+#nullable disable
+
+namespace FSharp.Text.Parsing
+{
+  /// <summary>
+  /// What a reduction sees: the symbols of the production's right-hand side, numbered from 1.
+  /// </summary>
+  public interface IParseState
+  {
+    object GetInput(int n);
+
+    Position InputStartPosition(int n);
+
+    Position InputEndPosition(int n);
+  }
+
+  /// <summary>
+  /// What the error reporter is given on a syntax error.
+  /// </summary>
+  public sealed class ParseErrorContext<tok>
+  {
+    public FSharpOption<tok> CurrentToken { get; }
+
+    public string Message { get; }
+
+    internal ParseErrorContext(FSharpOption<tok> currentToken, string message)
+    {
+      CurrentToken = currentToken;
+      Message = message;
+    }
+  }
+
+  /// <summary>
+  /// The tables of an LR automaton and the code that runs it. The action and goto tables are
+  /// sparse rows of pairs: a row starts at pair offsets[row] with (entries, default), then the
+  /// (key, value) pairs sorted by key.
+  /// </summary>
+  public sealed class Tables<tok>
+  {
+    const int Shift = 0x0000, Reduce = 0x4000, Accept = 0xC000;
+
+    readonly FSharpFunc<IParseState, object>[] reductions;
+    readonly FSharpFunc<tok, int> tagOfToken;
+    readonly FSharpFunc<tok, object> dataOfToken;
+    readonly ushort[] actionTableElements;
+    readonly ushort[] actionTableRowOffsets;
+    readonly ushort[] reductionSymbolCounts;
+    readonly ushort[] immediateActions;
+    readonly ushort[] gotos;
+    readonly ushort[] sparseGotoTableRowOffsets;
+    readonly ushort[] productionToNonTerminalTable;
+    readonly FSharpFunc<ParseErrorContext<tok>, Unit> parseError;
+
+    /// <summary>
+    /// The end-of-input tag, the state-to-production tables, the number of terminals and the error
+    /// terminal serve error recovery, which this stand-in does not do: a syntax error ends the parse.
+    /// </summary>
+    public Tables(FSharpFunc<IParseState, object>[] reductions, int endOfInputTag, FSharpFunc<tok, int> tagOfToken, FSharpFunc<tok, object> dataOfToken, ushort[] actionTableElements, ushort[] actionTableRowOffsets, ushort[] reductionSymbolCounts, ushort[] immediateActions, ushort[] gotos, ushort[] sparseGotoTableRowOffsets, ushort[] stateToProdIdxsTableElements, ushort[] stateToProdIdxsTableRowOffsets, ushort[] productionToNonTerminalTable, FSharpFunc<ParseErrorContext<tok>, Unit> parseError, int numTerminals, int tagOfErrorTerminal)
+    {
+      this.reductions = reductions;
+      this.tagOfToken = tagOfToken;
+      this.dataOfToken = dataOfToken;
+      this.actionTableElements = actionTableElements;
+      this.actionTableRowOffsets = actionTableRowOffsets;
+      this.reductionSymbolCounts = reductionSymbolCounts;
+      this.immediateActions = immediateActions;
+      this.gotos = gotos;
+      this.sparseGotoTableRowOffsets = sparseGotoTableRowOffsets;
+      this.productionToNonTerminalTable = productionToNonTerminalTable;
+      this.parseError = parseError;
+    }
+
+    static int Lookup(ushort[] elements, ushort[] offsets, int row, int key)
+    {
+      int first = offsets[row] * 2;
+      int count = elements[first];
+      for (int i = 0; i < count; i++)
+      {
+        if (elements[first + 2 + 2 * i] == key)
+        {
+          return elements[first + 3 + 2 * i];
+        }
+      }
+      return elements[first + 1];
+    }
+
+    sealed class ParseState : IParseState
+    {
+      internal List<object> values;
+      internal List<Position> starts, ends;
+      internal int first;
+
+      public object GetInput(int n) => values[first + n - 1];
+
+      public Position InputStartPosition(int n) => starts[first + n - 1];
+
+      public Position InputEndPosition(int n) => ends[first + n - 1];
+    }
+
+    /// <summary>
+    /// Parses the tokens that lexer reads from lexbuf, from initialState, and returns the value of
+    /// the start symbol.
+    /// </summary>
+    /// <exception cref="Exception">A syntax error, after parseError has been given its context</exception>
+    public object Interpret(FSharpFunc<LexBuffer<char>, tok> lexer, LexBuffer<char> lexbuf, int initialState)
+    {
+      var states = new List<int> { initialState };
+      var state = new ParseState { values = new List<object>(), starts = new List<Position>(), ends = new List<Position>() };
+      FSharpOption<tok> lookahead = null;
+      while (true)
+      {
+        int top = states[states.Count - 1];
+        int action = immediateActions[top];
+        if (action == 65535)
+        {
+          if (lookahead == null)
+          {
+            lookahead = FSharpOption<tok>.Some(lexer.Invoke(lexbuf));
+          }
+          action = Lookup(actionTableElements, actionTableRowOffsets, top, tagOfToken.Invoke(lookahead.Value));
+        }
+        switch (action & 0xC000)
+        {
+          case Shift:
+            states.Add(action);
+            state.values.Add(dataOfToken.Invoke(lookahead.Value));
+            state.starts.Add(new Position(lexbuf.LexemeStart));
+            state.ends.Add(new Position(lexbuf.LexemeEnd));
+            lookahead = null;
+            break;
+          case Reduce:
+            int production = action & 0x3FFF;
+            int count = reductionSymbolCounts[production];
+            state.first = state.values.Count - count;
+            object value = reductions[production].Invoke(state);
+            Position start = state.starts[state.first], end = state.ends[state.values.Count - 1];
+            states.RemoveRange(states.Count - count, count);
+            state.values.RemoveRange(state.first, count);
+            state.starts.RemoveRange(state.first, count);
+            state.ends.RemoveRange(state.first, count);
+            states.Add(Lookup(gotos, sparseGotoTableRowOffsets, productionToNonTerminalTable[production], states[states.Count - 1]));
+            state.values.Add(value);
+            state.starts.Add(start);
+            state.ends.Add(end);
+            break;
+          case Accept:
+            return state.values[state.values.Count - 1];
+          default:
+            // 0x8000: no move for this token.
+            var context = new ParseErrorContext<tok>(lookahead, String.Format("syntax error at character {0}", lexbuf.LexemeStart));
+            parseError.Invoke(context);
+            throw new Exception(context.Message);
+        }
+      }
+    }
+  }
+}
