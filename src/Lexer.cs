@@ -1,6 +1,7 @@
 using Microsoft.FSharp.Core;
 
 using System;
+using Bootstrap;
 
 
 

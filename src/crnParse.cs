@@ -1,5 +1,6 @@
 using System;
 using Microsoft.FSharp.Core;
+using Bootstrap;
 
 
 #nullable disable
@@ -27,5 +28,16 @@ public static class CrnParse {
     /// Stateless, so one shared instance serves every parse.
     /// </summary>
     internal static readonly TokenizeFunction Instance = new TokenizeFunction();
+    }
+  /// <summary>
+  /// Reads CRN text into a network.
+  /// </summary>
+  /// <param name="text">CRN text</param>
+  /// <returns>The network</returns>
+  /// <exception cref="Exception">A character that starts no token, or a syntax error</exception>
+  /// <exception cref="Rationals.BasicArithmeticFailure">A rate with a zero denominator</exception>
+  public static Reactions.Network parse(string text) {
+    var network = Parser.start(TokenizeFunction.Instance, FSharp.Text.Lexing.LexBuffer<char>.FromString(text));
+    return Reactions.fromNetworkList(network.Item1, network.Item2);
     }
  }
