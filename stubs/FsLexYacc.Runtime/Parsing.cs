@@ -26,13 +26,10 @@ namespace FSharp.Text.Parsing
   /// </summary>
   public sealed class ParseErrorContext<tok>
   {
-    public FSharpOption<tok> CurrentToken { get; }
-
     public string Message { get; }
 
-    internal ParseErrorContext(FSharpOption<tok> currentToken, string message)
+    internal ParseErrorContext(string message)
     {
-      CurrentToken = currentToken;
       Message = message;
     }
   }
@@ -154,7 +151,7 @@ namespace FSharp.Text.Parsing
             return state.values[state.values.Count - 1];
           default:
             // 0x8000: no move for this token.
-            var context = new ParseErrorContext<tok>(lookahead, String.Format("syntax error at character {0}", lexbuf.LexemeStart));
+            var context = new ParseErrorContext<tok>(String.Format("syntax error at character {0}", lexbuf.LexemeStart));
             parseError.Invoke(context);
             throw new Exception(context.Message);
         }
