@@ -88,17 +88,20 @@ namespace FSharp.Text.Parsing
       return elements[first + 1];
     }
 
+    /// <summary>
+    /// The parse stack: each entry a state, with the value and the text span of the symbol that
+    /// led to it. The first entry is the initial state's, with no symbol.
+    /// </summary>
     sealed class ParseState : IParseState
     {
-      internal List<object> values;
-      internal List<Position> starts, ends;
+      internal readonly List<(int state, object value, Position start, Position end)> stack = new List<(int, object, Position, Position)>();
       internal int first;
 
-      public object GetInput(int n) => values[first + n - 1];
+      public object GetInput(int n) => stack[first + n - 1].value;
 
-      public Position InputStartPosition(int n) => starts[first + n - 1];
+      public Position InputStartPosition(int n) => stack[first + n - 1].start;
 
-      public Position InputEndPosition(int n) => ends[first + n - 1];
+      public Position InputEndPosition(int n) => stack[first + n - 1].end;
     }
 
     /// <summary>
@@ -108,12 +111,12 @@ namespace FSharp.Text.Parsing
     /// <exception cref="Exception">A syntax error, after parseError has been given its context</exception>
     public object Interpret(FSharpFunc<LexBuffer<char>, tok> lexer, LexBuffer<char> lexbuf, int initialState)
     {
-      var states = new List<int> { initialState };
-      var state = new ParseState { values = new List<object>(), starts = new List<Position>(), ends = new List<Position>() };
+      var parse = new ParseState();
+      parse.stack.Add((initialState, null, default(Position), default(Position)));
       FSharpOption<tok> lookahead = null;
       while (true)
       {
-        int top = states[states.Count - 1];
+        int top = parse.stack[parse.stack.Count - 1].state;
         int action = immediateActions[top];
         if (action == 65535)
         {
@@ -126,29 +129,21 @@ namespace FSharp.Text.Parsing
         switch (action & 0xC000)
         {
           case Shift:
-            states.Add(action);
-            state.values.Add(dataOfToken.Invoke(lookahead.Value));
-            state.starts.Add(new Position(lexbuf.LexemeStart));
-            state.ends.Add(new Position(lexbuf.LexemeEnd));
+            parse.stack.Add((action, dataOfToken.Invoke(lookahead.Value), new Position(lexbuf.LexemeStart), new Position(lexbuf.LexemeEnd)));
             lookahead = null;
             break;
           case Reduce:
             int production = action & 0x3FFF;
             int count = reductionSymbolCounts[production];
-            state.first = state.values.Count - count;
-            object value = reductions[production].Invoke(state);
-            Position start = state.starts[state.first], end = state.ends[state.values.Count - 1];
-            states.RemoveRange(states.Count - count, count);
-            state.values.RemoveRange(state.first, count);
-            state.starts.RemoveRange(state.first, count);
-            state.ends.RemoveRange(state.first, count);
-            states.Add(Lookup(gotos, sparseGotoTableRowOffsets, productionToNonTerminalTable[production], states[states.Count - 1]));
-            state.values.Add(value);
-            state.starts.Add(start);
-            state.ends.Add(end);
+            parse.first = parse.stack.Count - count;
+            object value = reductions[production].Invoke(parse);
+            Position start = parse.stack[parse.first].start, end = parse.stack[parse.stack.Count - 1].end;
+            parse.stack.RemoveRange(parse.first, count);
+            int next = Lookup(gotos, sparseGotoTableRowOffsets, productionToNonTerminalTable[production], parse.stack[parse.first - 1].state);
+            parse.stack.Add((next, value, start, end));
             break;
           case Accept:
-            return state.values[state.values.Count - 1];
+            return parse.stack[parse.stack.Count - 1].value;
           default:
             // 0x8000: no move for this token.
             var context = new ParseErrorContext<tok>(String.Format("syntax error at character {0}", lexbuf.LexemeStart));
