@@ -48,15 +48,16 @@ public static partial class Rationals
 	public static Tuple<long, long> fromFloatRec(double numerator, long denominator)
 	{
 		// Shifts one decimal place per pass until no fraction remains, so 0.25 with denominator 1
-		// becomes (25, 100).
+		// becomes (25, 100). A value that needs a denominator or numerator beyond long, and NaN or
+		// infinity, which never lose their fraction, end in an OverflowException.
 		while (numerator % 1.0 != 0.0)
 		{
 			double scaled = numerator * 10.0;
-			denominator *= 10L;
+			denominator = checked(denominator * 10L);
 			numerator = scaled;
 		}
 		// The result is not reduced here; (25, 100) stays as is.
-		return new Tuple<long, long>((long)numerator, denominator);
+		return new Tuple<long, long>(checked((long)numerator), denominator);
 	}
 
 	public static FSharpOption<Tuple<long, long>> fromString(string s)

@@ -56,6 +56,9 @@ public class NetworkTests
         Assert.Equal(Tuple.Create(1L, 4L), Rationals.fromString("0.25").Value);
         Assert.Equal(Tuple.Create(1000L, 1L), Rationals.fromString("1_000").Value);
         Assert.Null(Rationals.fromString("1/0"));
+        Assert.Throws<OverflowException>(() => Rationals.fromString("1e-20"));
+        Assert.Throws<OverflowException>(() => Rationals.fromString("1e19"));
+        Assert.Throws<OverflowException>(() => Rationals.fromString("NaN"));
     }
 
     [Fact]
