@@ -203,13 +203,13 @@ namespace Bootstrap
           case 9: // rate: COUNT POINT COUNT
           {
             // The digits after the point keep their leading zeros, so their count is read from
-            // the text: 0.05 is 5/100.
+            // the text: 0.05 is 5/100. A rate that does not fit in long ends in an OverflowException.
             long scale = 1L;
             for (int i = parseState.InputStartPosition(3).AbsoluteOffset; i < parseState.InputEndPosition(3).AbsoluteOffset; i++)
             {
-              scale *= 10L;
+              scale = checked(scale * 10L);
             }
-            return rate((long)parseState.GetInput(1) * scale + (long)parseState.GetInput(3), scale);
+            return rate(checked((long)parseState.GetInput(1) * scale + (long)parseState.GetInput(3)), scale);
           }
           case 10: // rate: COUNT DIV COUNT
             return rate((long)parseState.GetInput(1), (long)parseState.GetInput(3));

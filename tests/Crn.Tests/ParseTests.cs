@@ -51,5 +51,7 @@ public class ParseTests
         Assert.Equal("syntax error at character 11", Assert.Throws<Exception>(() => CrnParse.parse("A = 1\nA -> -> B")).Message);
         Assert.Equal("no token starts at character 6", Assert.Throws<Exception>(() => CrnParse.parse("A -> B;")).Message);
         Assert.Throws<Rationals.BasicArithmeticFailure>(() => CrnParse.parse("A ->[1/0] B"));
+        Assert.Throws<OverflowException>(() => CrnParse.parse("A ->[0.0000000000000000001] B"));
+        Assert.Throws<OverflowException>(() => CrnParse.parse("A ->[100000000000.00000001] B"));
     }
 }
