@@ -123,10 +123,10 @@ namespace Bootstrap
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_actionTableElements => ParserTables.GotoTableElements;
+    internal static ushort[] _fsyacc_actionTableElements => ParserTables.ActionTableElements;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_actionTableRowOffsets => ParserTables.StateToProdIdxsRowOffsets;
+    internal static ushort[] _fsyacc_actionTableRowOffsets => ParserTables.ActionTableRowOffsets;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static ushort[] _fsyacc_reductionSymbolCounts => ParserTables.ReductionSymbolCounts;
@@ -135,16 +135,16 @@ namespace Bootstrap
     internal static ushort[] _fsyacc_immediateActions => ParserTables.ImmediateActions;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_gotos => ParserTables.ActionTableElements;
+    internal static ushort[] _fsyacc_gotos => ParserTables.GotoTableElements;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_sparseGotoTableRowOffsets => ParserTables.ActionTableRowOffsets;
+    internal static ushort[] _fsyacc_sparseGotoTableRowOffsets => ParserTables.GotoTableRowOffsets;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_stateToProdIdxsTableElements => ParserTables.ProductionInfo;
+    internal static ushort[] _fsyacc_stateToProdIdxsTableElements => ParserTables.StateToProdIdxsTableElements;
 
     [CompilationMapping(SourceConstructFlags.Value)]
-    internal static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => ParserTables.GotoTableRowOffsets;
+    internal static ushort[] _fsyacc_stateToProdIdxsTableRowOffsets => ParserTables.StateToProdIdxsTableRowOffsets;
 
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static ushort[] _fsyacc_productionToNonTerminalTable => ParserTables.ProductionToNonTerminal;
