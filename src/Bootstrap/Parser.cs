@@ -85,7 +85,7 @@ namespace Bootstrap
       {
         return t.Tag;
       }
-      internal static readonly TokenTagger eh = new TokenTagger();
+      internal static readonly TokenTagger Instance = new TokenTagger();
     }
 
     [Serializable]
@@ -106,7 +106,7 @@ namespace Bootstrap
             return null;
         }
       }
-      internal static readonly TokenValueBoxer ei = new TokenValueBoxer();
+      internal static readonly TokenValueBoxer Instance = new TokenValueBoxer();
     }
 
     [Serializable]
@@ -119,7 +119,7 @@ namespace Bootstrap
       {
         return null;
       }
-      internal static readonly ErrorReporter ej = new ErrorReporter();
+      internal static readonly ErrorReporter Instance = new ErrorReporter();
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
