@@ -26,19 +26,19 @@ public static class Lexer {
   [CompilationMapping(SourceConstructFlags.Value)]
   public static ushort[][] trans {
     get {
-      return Bootstrap.LexerData.dc;
+      return Bootstrap.LexerData.Transitions;
       }
     }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static ushort[] actions {
     get {
-      return Bootstrap.LexerData.dd;
+      return Bootstrap.LexerData.Actions;
       }
     }
   [CompilationMapping(SourceConstructFlags.Value)]
   public static FSharp.Text.Lexing.UnicodeTables _fslex_tables {
     get {
-      return Bootstrap.LexerData.de;
+      return Bootstrap.LexerData.Tables;
       }
     }
   public static a _fslex_dummy<a>() {
@@ -96,7 +96,6 @@ public static class Lexer {
     }
   static Lexer() {
     // Touching the shared data here forces its initialization before the tables are read.
-    Bootstrap.LexerData.df = 0;
-    int _ = Bootstrap.LexerData.df;
+    Bootstrap.LexerData.InitializationCount = 0;
     }
  }

@@ -1,27 +1,27 @@
 namespace Bootstrap
 {
   /// <summary>
-  /// The lexer's automaton, read by Lexer. Each row of dc is a state, with one entry per ASCII code
-  /// and, last, one for the end of the input: the next state, or 65535 for no move. dd holds each
-  /// state's action, the case of Lexer.tokenize that it accepts, or 65535.
+  /// The lexer's automaton, read by Lexer. Each row of Transitions is a state, with one entry per
+  /// ASCII code and, last, one for the end of the input: the next state, or 65535 for no move.
+  /// Actions holds each state's action, the case of Lexer.tokenize that it accepts, or 65535.
   /// </summary>
   internal static class LexerData
   {
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly ushort[][] dc;
+    internal static readonly ushort[][] Transitions;
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly ushort[] dd;
+    internal static readonly ushort[] Actions;
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly global::FSharp.Text.Lexing.UnicodeTables de;
+    internal static readonly global::FSharp.Text.Lexing.UnicodeTables Tables;
 
     [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static int df;
+    internal static int InitializationCount;
 
     static LexerData()
     {
-      dc = new ushort[][] {
+      Transitions = new ushort[][] {
         // 0: start
         new ushort[] {65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 1, 16, 65535, 65535, 1, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 1, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 15, 65535, 2, 11, 12, 14, 14, 14, 14, 14, 14, 14, 14, 14, 14, 65535, 65535, 65535, 13, 65535, 65535, 65535, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 5, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 9, 65535, 10, 65535, 4, 65535, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 65535, 65535, 65535, 65535, 65535, 18},
         // 1: blanks
@@ -61,8 +61,8 @@ namespace Bootstrap
         // 18: end of input
         new ushort[] {65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535, 65535}
       };
-      dd = new ushort[] {65535, 0, 65535, 1, 3, 3, 3, 3, 2, 4, 5, 6, 7, 8, 9, 10, 12, 11, 13};
-      de = new global::FSharp.Text.Lexing.UnicodeTables(dc, dd);
+      Actions = new ushort[] {65535, 0, 65535, 1, 3, 3, 3, 3, 2, 4, 5, 6, 7, 8, 9, 10, 12, 11, 13};
+      Tables = new global::FSharp.Text.Lexing.UnicodeTables(Transitions, Actions);
     }
   }
 }
