@@ -7,7 +7,7 @@ using System.Diagnostics;
 
 public static partial class Reactions
 {
-    public static FSharpFunc<FSharpList<Tuple<string, long>>, FSharpList<string>> getNames => Bootstrap.LabelConverters.SplitToStrings;
+    public static FSharpFunc<FSharpList<Tuple<string, long>>, FSharpList<string>> getNames => Bootstrap.LabelConverters.GetNames;
 
     /// <summary>
     /// Returns every species name that occurs as a reactant, as a product, or in the initial
@@ -20,11 +20,11 @@ public static partial class Reactions
         return reactionSpecies + initialSpecies;
     }
 
-    public static long speciesCount<A>(FSharpList<Tuple<A, long>> reactionList, A species)
+    public static long speciesCount<A>(FSharpList<Tuple<A, long>> terms, A species)
     {
         while (true)
         {
-            FSharpList<Tuple<A, long>> x = reactionList;
+            FSharpList<Tuple<A, long>> x = terms;
             if (x.TailOrNull == null)
             {
                 // The end of the list is reached, or the list was empty. A species that never
@@ -39,7 +39,7 @@ public static partial class Reactions
                 // by the loop, so only matching entries grow the call stack.
                 return x.HeadOrDefault.Item2 + speciesCount<A>(x.TailOrNull, species);
             }
-            reactionList = x.TailOrNull;
+            terms = x.TailOrNull;
         }
     }
     public static Reaction fromReactionList(FSharpList<string> speciesList, int i, FSharpList<Tuple<string, long>> reactantsList, FSharpList<Tuple<string, long>> productsList, Tuple<long, long> rate)
@@ -370,7 +370,7 @@ public static partial class Reactions
         internal FSharpList<string> speciesNames;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpList<long> initialCounts2;
+        internal FSharpList<long> initialCounts;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FSharpSet<Reaction> reactions => reactionSet;
@@ -379,12 +379,12 @@ public static partial class Reactions
         public FSharpList<string> names => speciesNames;
 
         [CompilationMapping(SourceConstructFlags.Field, 2)]
-        public FSharpList<long> inits => initialCounts2;
+        public FSharpList<long> inits => initialCounts;
         public Network(FSharpSet<Reaction> reactions, FSharpList<string> names, FSharpList<long> inits)
         {
             this.reactionSet = reactions;
             this.speciesNames = names;
-            this.initialCounts2 = inits;
+            this.initialCounts = inits;
         }
         public override string ToString()
         {
@@ -409,7 +409,7 @@ public static partial class Reactions
                             {
                                 if(num2 <= 0)
                                 {
-                                    return initialCounts2.CompareTo(obj.initialCounts2, Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
+                                    return initialCounts.CompareTo(obj.initialCounts, Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer);
                                 }
                                 return num2;
                             }
@@ -446,7 +446,7 @@ public static partial class Reactions
                             {
                                 if(num2 <= 0)
                                 {
-                                    return initialCounts2.CompareTo(obj2.initialCounts2, comp);
+                                    return initialCounts.CompareTo(obj2.initialCounts, comp);
                                 }
                                 return num2;
                             }
@@ -468,7 +468,7 @@ public static partial class Reactions
         {
             int num = 0;
             int num2 = -1640531527;
-            int objtobuf = initialCounts2.GetHashCode(comp);
+            int objtobuf = initialCounts.GetHashCode(comp);
             num = num2 + (objtobuf + ((num << 6) + (num >> 2)));
             objtobuf = speciesNames.GetHashCode(comp);
             num = -1640531527 + (objtobuf + ((num << 6) + (num >> 2)));
@@ -493,8 +493,8 @@ public static partial class Reactions
                         FSharpList<string> other2 = network.speciesNames;
                         if(other.Equals(other2, comp))
                         {
-                            FSharpList<long> other3 = initialCounts2;
-                            FSharpList<long> other4 = network.initialCounts2;
+                            FSharpList<long> other3 = initialCounts;
+                            FSharpList<long> other4 = network.initialCounts;
                             return other3.Equals(other4, comp);
                         }
                         return false;
@@ -515,7 +515,7 @@ public static partial class Reactions
                     {
                         if(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<string>>(speciesNames, obj.speciesNames))
                         {
-                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<long>>(initialCounts2, obj.initialCounts2);
+                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<long>>(initialCounts, obj.initialCounts);
                         }
                         return false;
                     }

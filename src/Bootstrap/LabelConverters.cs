@@ -8,19 +8,18 @@ namespace Bootstrap
 	internal static class LabelConverters
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		internal static readonly FSharpFunc<FSharpList<Tuple<string, long>>, FSharpList<string>> SplitToStrings;
+		internal static readonly FSharpFunc<FSharpList<Tuple<string, long>>, FSharpList<string>> GetNames;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal static int InitializationCount;
 
 		/// <summary>
-		/// Builds the shared converter once per type load; every use of SplitToStrings reuses this
+		/// Builds the shared converter once per type load; every use of GetNames reuses this
 		/// one mapper instance.
 		/// </summary>
 		static LabelConverters()
 		{
-			FSharpFunc<Tuple<string, long>, string> a = Reactions.SpeciesNameSelector.Instance;
-			LabelConverters.SplitToStrings = new Reactions.SpeciesNameMapper(a);
+			LabelConverters.GetNames = new Reactions.SpeciesNameMapper(Reactions.SpeciesNameSelector.Instance);
 		}
 	}
 }
