@@ -64,9 +64,8 @@ public static partial class Rationals
 	{
 		// A slash selects the exact numerator and denominator path, so "3/4" never goes through
 		// floating point.
-		bool flag = s.Contains("/");
 		FSharpOption<Tuple<long, long>> result;
-		if (flag)
+		if (s.Contains("/"))
 		{
 			// Only the first two pieces are read; text after a second slash is ignored.
 			string[] array = s.Split('/', StringSplitOptions.None);
@@ -109,59 +108,54 @@ public static partial class Rationals
 
 		public bool Equals(object obj, IEqualityComparer comp)
 		{
-			BasicArithmeticFailure basicArithmeticFailure = this;
-			bool flag2;
-			if (basicArithmeticFailure != null)
+			bool result;
+			if (this != null)
 			{
-				Exception exception2;
-				Exception exception = exception2 = (obj as Exception);
-				if (exception2 != null)
+				Exception exception = obj as Exception;
+				if (exception != null)
 				{
-					flag2 = (exception is BasicArithmeticFailure);
+					result = (exception is BasicArithmeticFailure);
 				}
 				else
 				{
-					flag2 = false;
+					result = false;
 				}
 			}
 			else
 			{
-				flag2 = (obj == null);
+				result = (obj == null);
 			}
-			return flag2;
+			return result;
 		}
 
 		public bool Equals(Exception obj)
 		{
-			BasicArithmeticFailure basicArithmeticFailure = this;
-			bool flag2;
-			if (basicArithmeticFailure != null)
+			bool result;
+			if (this != null)
 			{
 				if (obj != null)
 				{
-					flag2 = (obj is BasicArithmeticFailure);
+					result = (obj is BasicArithmeticFailure);
 				}
 				else
 				{
-					flag2 = false;
+					result = false;
 				}
 			}
 			else
 			{
-				flag2 = (obj == null);
+				result = (obj == null);
 			}
-			return flag2;
+			return result;
 		}
 
 		public override bool Equals(object obj)
 		{
-			BasicArithmeticFailure basicArithmeticFailure = this;
-			Exception exception2;
-			Exception exception = exception2 = (obj as Exception);
+			Exception exception = obj as Exception;
 			bool result;
-			if (exception2 != null)
+			if (exception != null)
 			{
-				result = basicArithmeticFailure.Equals(exception);
+				result = this.Equals(exception);
 			}
 			else
 			{

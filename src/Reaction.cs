@@ -258,19 +258,17 @@ public static partial class Reactions
         public int GetHashCode(IEqualityComparer comp)
         {
             int num = 0;
-            int num2 = -1640531527;
-            Tuple<long, long> obj = rateConstant;
-            long item = obj.Item1;
-            long item2 = obj.Item2;
+            long numerator = rateConstant.Item1;
+            long denominator = rateConstant.Item2;
             // Folds each 64-bit rate part into 32 bits by XOR-ing its high and low halves.
-            int num3 = (int)item ^ (int)(item >> 32);
-            num = num2 + ((((num3 << 5) + num3) ^ ((int)item2 ^ (int)(item2 >> 32))) + ((num << 6) + (num >> 2)));
-            int num4 = productCounts.GetHashCode(comp);
-            num = -1640531527 + (num4 + ((num << 6) + (num >> 2)));
-            num4 = reactantCounts.GetHashCode(comp);
-            num = -1640531527 + (num4 + ((num << 6) + (num >> 2)));
-            num4 = reactionId;
-            return num = -1640531527 + (num4 + ((num << 6) + (num >> 2)));
+            int num3 = (int)numerator ^ (int)(numerator >> 32);
+            num = -1640531527 + ((((num3 << 5) + num3) ^ ((int)denominator ^ (int)(denominator >> 32))) + ((num << 6) + (num >> 2)));
+            int fieldHash = productCounts.GetHashCode(comp);
+            num = -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
+            fieldHash = reactantCounts.GetHashCode(comp);
+            num = -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
+            fieldHash = reactionId;
+            return -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
         }
         public sealed override int GetHashCode()
         {
@@ -278,8 +276,7 @@ public static partial class Reactions
         }
         public bool Equals(object obj, IEqualityComparer comp)
         {
-            object obj2 = this;
-            if(obj2 != null)
+            if(this != null)
             {
                 Reaction reaction = obj as Reaction;
                 if(reaction != null)
@@ -288,23 +285,13 @@ public static partial class Reactions
                     // the rate.
                     if(reactionId == reaction.reactionId)
                     {
-                        FSharpList<long> other = reactantCounts;
-                        FSharpList<long> other2 = reaction.reactantCounts;
-                        if(other.Equals(other2, comp))
+                        if(reactantCounts.Equals(reaction.reactantCounts, comp))
                         {
-                            other = productCounts;
-                            other2 = reaction.productCounts;
-                            if(other.Equals(other2, comp))
+                            if(productCounts.Equals(reaction.productCounts, comp))
                             {
-                                Tuple<long, long> other3 = rateConstant;
-                                Tuple<long, long> other4 = reaction.rateConstant;
-                                long item = other3.Item1;
-                                long item2 = other3.Item2;
-                                long item3 = other4.Item1;
-                                long item4 = other4.Item2;
-                                if(item == item3)
+                                if(rateConstant.Item1 == reaction.rateConstant.Item1)
                                 {
-                                    return item2 == item4;
+                                    return rateConstant.Item2 == reaction.rateConstant.Item2;
                                 }
                                 return false;
                             }
@@ -434,7 +421,7 @@ public static partial class Reactions
             Network obj2 = (Network)obj;
             if(this != null)
             {
-                if((Network)obj != null)
+                if(obj2 != null)
                 {
                     int num = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpSet<Reaction>>(comp, reactionSet, obj2.reactionSet);
                     if(num >= 0)
@@ -458,7 +445,7 @@ public static partial class Reactions
                 }
                 return 1;
             }
-            return ((Network)obj == null).CompareTo(true);
+            return (obj2 == null).CompareTo(true);
         }
         /// <summary>
         /// Hashes the fields in reverse declaration order. It must stay consistent with Equals,
@@ -467,13 +454,12 @@ public static partial class Reactions
         public int GetHashCode(IEqualityComparer comp)
         {
             int num = 0;
-            int num2 = -1640531527;
-            int objtobuf = initialCounts.GetHashCode(comp);
-            num = num2 + (objtobuf + ((num << 6) + (num >> 2)));
-            objtobuf = speciesNames.GetHashCode(comp);
-            num = -1640531527 + (objtobuf + ((num << 6) + (num >> 2)));
-            objtobuf = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Reaction>>(comp, reactionSet);
-            return num = -1640531527 + (objtobuf + ((num << 6) + (num >> 2)));
+            int fieldHash = initialCounts.GetHashCode(comp);
+            num = -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
+            fieldHash = speciesNames.GetHashCode(comp);
+            num = -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
+            fieldHash = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpSet<Reaction>>(comp, reactionSet);
+            return -1640531527 + (fieldHash + ((num << 6) + (num >> 2)));
         }
         public sealed override int GetHashCode()
         {
@@ -481,21 +467,16 @@ public static partial class Reactions
         }
         public bool Equals(object obj, IEqualityComparer comp)
         {
-            object obj2 = this;
-            if(obj2 != null)
+            if(this != null)
             {
                 Network network = obj as Network;
                 if(network != null)
                 {
                     if(Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpSet<Reaction>>(comp, reactionSet, network.reactionSet))
                     {
-                        FSharpList<string> other = speciesNames;
-                        FSharpList<string> other2 = network.speciesNames;
-                        if(other.Equals(other2, comp))
+                        if(speciesNames.Equals(network.speciesNames, comp))
                         {
-                            FSharpList<long> other3 = initialCounts;
-                            FSharpList<long> other4 = network.initialCounts;
-                            return other3.Equals(other4, comp);
+                            return initialCounts.Equals(network.initialCounts, comp);
                         }
                         return false;
                     }
