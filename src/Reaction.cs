@@ -561,10 +561,7 @@ public static partial class Reactions
         /// </summary>
         public override FSharpSet<string> Invoke(FSharpSet<string> species, Tuple<FSharpList<Tuple<string, long>>, FSharpList<Tuple<string, long>>, a> tupledArg)
         {
-            FSharpList<Tuple<string, long>> item = tupledArg.Item1;
-            FSharpList<Tuple<string, long>> item2 = tupledArg.Item2;
-            a item3 = tupledArg.Item3;
-            return Reactions.speciesFromReaction<a>(species, item, item2, item3);
+            return Reactions.speciesFromReaction<a>(species, tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
         internal static readonly SpeciesFromReactionFolder<a> Instance = new SpeciesFromReactionFolder<a>();
     }
@@ -582,8 +579,7 @@ public static partial class Reactions
         /// </summary>
         public override FSharpSet<string> Invoke(FSharpSet<string> names, Tuple<string, b> tupledArg)
         {
-            string item = tupledArg.Item1;
-            return names.Add(item);
+            return names.Add(tupledArg.Item1);
         }
         internal static readonly InitialSpeciesNameAdder<b> Instance = new InitialSpeciesNameAdder<b>();
     }
@@ -670,10 +666,7 @@ public static partial class Reactions
         /// </summary>
         public override Reactions.Reaction Invoke(int i, Tuple<FSharpList<Tuple<string, long>>, FSharpList<Tuple<string, long>>, Tuple<long, long>> tupledArg)
         {
-            FSharpList<Tuple<string, long>> item = tupledArg.Item1;
-            FSharpList<Tuple<string, long>> item2 = tupledArg.Item2;
-            Tuple<long, long> item3 = tupledArg.Item3;
-            return Reactions.fromReactionList(speciesList, i, item, item2, item3);
+            return Reactions.fromReactionList(speciesList, i, tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
     }
 
@@ -773,7 +766,7 @@ public static partial class Reactions
             this.network = network;
             this.speciesIndex = speciesIndex;
         }
-        public override string Invoke(int _arg1)
+        public override string Invoke(int _)
         {
             // The argument is ignored. Every call yields the same species name, which is how the
             // expanded form repeats one name.
